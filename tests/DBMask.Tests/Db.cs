@@ -1,0 +1,68 @@
+using System;
+using System.Data;
+using System.IO;
+using DBMaskCommon;
+using Mono.Data.Sqlite;
+
+namespace DBMask.Tests
+{
+    /// <summary>
+    /// テストの補助：stubs/ のサンプルから一時フォルダーにデータベースを作り、直接読む
+    /// </summary>
+    internal static class Db
+    {
+        public static string Root
+        {
+            get
+            {
+                string dir = AppDomain.CurrentDomain.BaseDirectory;
+                while (!Directory.Exists(Path.Combine(dir, "stubs")))
+                {
+                    dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+                }
+                return dir;
+            }
+        }
+
+        /// <summary>argSample の SQL から argDir/argName.db を作ります。</summary>
+        public static string Make(string argSample, string argName)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "dbmask-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string path = Path.Combine(dir, argName + ".db");
+            Execute(path, File.ReadAllText(Path.Combine(Root, argSample)));
+            return path;
+        }
+
+        /// <summary>Oracle のサンプルを作り、MaskConfig をその接続先にします。</summary>
+        public static string MakeOracle()
+        {
+            string path = Make("stubs/OracleClient/sample.sql", "ORCL");
+            Environment.SetEnvironmentVariable("TNS_ADMIN", Path.GetDirectoryName(path));
+            MaskConfig.DBMS_Name = "Oracle";
+            MaskConfig.OR_Tns = "ORCL";
+            MaskConfig.OR_UserID = "SCOTT";
+            MaskConfig.OR_Password = "tiger";
+            return path;
+        }
+
+        public static void Execute(string argPath, string argSql)
+        {
+            using (SqliteConnection conn = new SqliteConnection("Data Source=" + argPath + ";Version=3"))
+            {
+                conn.Open();
+                new SqliteCommand(argSql, conn).ExecuteNonQuery();
+            }
+        }
+
+        public static DataTable Query(string argPath, string argSql)
+        {
+            using (SqliteConnection conn = new SqliteConnection("Data Source=" + argPath + ";Version=3"))
+            {
+                DataTable dt = new DataTable();
+                new SqliteDataAdapter(argSql, conn).Fill(dt);
+                return dt;
+            }
+        }
+    }
+}
