@@ -1,6 +1,9 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using DBMaskCommon;
 using Mono.Data.Sqlite;
 
@@ -44,6 +47,30 @@ namespace DBMask.Tests
             MaskConfig.OR_UserID = "SCOTT";
             MaskConfig.OR_Password = "tiger";
             return path;
+        }
+
+        /// <summary>
+        /// SQL Server のサンプルを作って代わりのサーバーを空いたポートで起動し、MaskConfig をその接続先にします。
+        /// </summary>
+        public static Process StartSqlServer(out string argPath)
+        {
+            argPath = Make("stubs/SqlServer/sample.sql", "MASKDB");
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            ProcessStartInfo psi = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\" sa Mask#2026",
+                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SqlServerStub.exe"), port, Path.GetDirectoryName(argPath)));
+            psi.UseShellExecute = false;
+            psi.RedirectStandardOutput = true;
+            Process server = Process.Start(psi);
+            server.StandardOutput.ReadLine();
+            MaskConfig.DBMS_Name = "SQL Server";
+            MaskConfig.SS_Server = "127.0.0.1," + port;
+            MaskConfig.SS_Database = "MASKDB";
+            MaskConfig.SS_UserID = "sa";
+            MaskConfig.SS_Password = "Mask#2026";
+            return server;
         }
 
         public static void Execute(string argPath, string argSql)
