@@ -905,12 +905,12 @@ namespace DataControllerForSQLServer
                         argCallback1(argTable,argColumnList,intRecCount,intExecRecordCnt);
                     }
 
-                    // The counter starts at 1 and is raised before the check. With IntCommit =
-                    // 100, the first commit comes after 99 rows. The counter is never reset, so
-                    // every row after that is committed on its own.
+                    // The counter starts at 1 and is raised before the check, so intRecCount - 1
+                    // rows are done here. With IntCommit = 100, a commit comes after every 100
+                    // rows; 0 or less commits every row.
                     intRecCount++;
                     // コミットをここで行う
-                    if (intRecCount >= MaskConfig.IntCommit)
+                    if (MaskConfig.IntCommit <= 0 || (intRecCount - 1) % MaskConfig.IntCommit == 0)
                     {
                         // Rows committed here stay in place if a later stop or error rolls back
                         // the open transaction. Only the rows since the last commit are undone.
@@ -957,9 +957,8 @@ namespace DataControllerForSQLServer
                     }
                 }
 
-                // The counter starts at 1 and is raised after each row, so the logged number is
-                // one more than the count of rows updated.
-                MaskCommon.WriteLog(string.Format("{0}件のデータを処理しました。", intRecCount));
+                // The counter starts at 1 and is raised after each row.
+                MaskCommon.WriteLog(string.Format("{0}件のデータを処理しました。", intRecCount - 1));
             }
 
             return true;

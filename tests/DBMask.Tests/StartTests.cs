@@ -8,11 +8,6 @@ namespace DBMask.Tests
 {
     public class StartTests : IDisposable
     {
-        public StartTests()
-        {
-            File.Delete(Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]) + "\\DBMask.dat");
-        }
-
         public void Dispose()
         {
             Ui.SetLaunchCount(-1);

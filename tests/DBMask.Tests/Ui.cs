@@ -37,18 +37,15 @@ namespace DBMask.Tests
             {
                 foreach (Form f in Application.OpenForms)
                 {
-                    if (queue.Count > 0 && f.Modal && f.Visible && !done.Contains(f))
+                    if (f.Modal && f.Visible && !done.Contains(f))
                     {
                         done.Add(f);
                         FieldInfo fi = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                        Seen.Add(fi != null ? (string)fi.GetValue(f) : f.Text);
-                        queue.Dequeue()(f);
+                        Seen.Add((queue.Count > 0 ? "" : "予期しない画面: ") + (fi != null ? (string)fi.GetValue(f) : f.Text));
+                        // 予期しない画面はキャンセルで閉じ、テストを止めない
+                        (queue.Count > 0 ? queue.Dequeue() : Cancel)(f);
                         break;
                     }
-                }
-                if (queue.Count == 0)
-                {
-                    _Timer.Stop();
                 }
             };
             _Timer.Start();
@@ -99,14 +96,70 @@ namespace DBMask.Tests
         }
 
         /// <summary>
-        /// 起動回数 0 で FrmMain を開きます。
+        /// DBMask.dat の無い状態（標準ルール）、起動回数 0 で FrmMain を開きます。
         /// </summary>
         public static FrmMain StartMain()
         {
+            System.IO.File.Delete(System.IO.Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]) + "\\DBMask.dat");
             SetLaunchCount(0);
+            MaskCommon.CurrentRule.ClearTable();
             FrmMain frm = new FrmMain();
             frm.Show();
             return frm;
+        }
+
+        /// <summary>
+        /// FrmMain を開き、今の MaskConfig の接続先に FrmConnect で接続します。
+        /// </summary>
+        public static FrmMain StartConnected()
+        {
+            string dbms = MaskConfig.DBMS_Name;
+            string[] values = { MaskConfig.SS_Server, MaskConfig.SS_Database, MaskConfig.OR_Tns,
+                dbms == "Oracle" ? MaskConfig.OR_UserID : MaskConfig.SS_UserID,
+                dbms == "Oracle" ? MaskConfig.OR_Password : MaskConfig.SS_Password };
+            FrmMain frm = StartMain();
+            Dialogs(f =>
+            {
+                Find<ComboBox>(f, "CmbDbms").SelectedItem = dbms;
+                string[] names = { "EdtServer", "EdtDatabase", "EdtTns", "EdtUserID", "EdtPassword" };
+                for (int i = 0; i < names.Length; i++)
+                {
+                    Find<TextBox>(f, names[i]).Text = values[i];
+                }
+                Click(f, "BtnOk");
+            });
+            Click(frm, "BtnConnect");
+            return frm;
+        }
+
+        /// <summary>
+        /// テーブル追加とフィールド追加で argTable の argField を選びます。
+        /// </summary>
+        public static void AddField(FrmMain argMain, string argTable, string argField, params Action<Form>[] argMore)
+        {
+            Dialogs(f => Choose(f, "LvwTable", argTable));
+            Click(argMain, "BtnAddTable");
+            List<Action<Form>> actions = new List<Action<Form>> { f => Choose(f, "LvwColumn", argField) };
+            actions.AddRange(argMore);
+            Dialogs(actions.ToArray());
+            Click(argMain, "BtnAddColumn");
+        }
+
+        /// <summary>一覧 argList で argText の行を選び、OK を押します。</summary>
+        public static void Choose(Form argForm, string argList, string argText)
+        {
+            foreach (ListViewItem lvi in Find<ListView>(argForm, argList).Items)
+            {
+                lvi.Selected = lvi.Text == argText;
+            }
+            Click(argForm, "BtnOk");
+        }
+
+        /// <summary>マスキング実行を押し、確認とメッセージに argAnswers で答えます。</summary>
+        public static void Execute(FrmMain argMain, params Action<Form>[] argAnswers)
+        {
+            Dialogs(argAnswers);
+            Click(argMain, "BtnExecute");
         }
     }
 }
