@@ -42,8 +42,10 @@ namespace DBMask.Tests
                         done.Add(f);
                         FieldInfo fi = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                         Seen.Add((queue.Count > 0 ? "" : "予期しない画面: ") + (fi != null ? (string)fi.GetValue(f) : f.Text));
-                        // 予期しない画面はキャンセルで閉じ、テストを止めない
-                        (queue.Count > 0 ? queue.Dequeue() : Cancel)(f);
+                        // 予期しない画面はキャンセルで閉じ、テストを止めない。操作中に開く画面も扱えるよう、Tick の外で行う
+                        Action<Form> act = queue.Count > 0 ? queue.Dequeue() : Cancel;
+                        Form target = f;
+                        target.BeginInvoke((MethodInvoker)(() => act(target)));
                         break;
                     }
                 }
@@ -95,12 +97,18 @@ namespace DBMask.Tests
             }
         }
 
+        /// <summary>ルールのファイル DBMask.dat（実行ファイルの横）を消します。</summary>
+        public static void DeleteRuleFile()
+        {
+            System.IO.File.Delete(System.IO.Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]) + "\\DBMask.dat");
+        }
+
         /// <summary>
         /// DBMask.dat の無い状態（標準ルール）、起動回数 0 で FrmMain を開きます。
         /// </summary>
         public static FrmMain StartMain()
         {
-            System.IO.File.Delete(System.IO.Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]) + "\\DBMask.dat");
+            DeleteRuleFile();
             SetLaunchCount(0);
             MaskCommon.CurrentRule.ClearTable();
             FrmMain frm = new FrmMain();
