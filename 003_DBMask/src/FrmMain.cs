@@ -556,8 +556,17 @@ namespace DBMask
                 return;
             }
             MaskTable tmpTable = MaskCommon.CurrentRule.LstSelTable[intTab];
-            this.DgvSample.DataSource = DataController.GetSampleRecords(tmpTable.TabName,
-                tmpTable.Columns.ConvertAll(c => c.ColName), SAMPLE_RECORD_COUNT);
+            try
+            {
+                this.DgvSample.DataSource = DataController.GetSampleRecords(tmpTable.TabName,
+                    tmpTable.Columns.ConvertAll(c => c.ColName), SAMPLE_RECORD_COUNT);
+            }
+            catch (Exception ex)
+            {
+                // 接続先に無いテーブルなど
+                this.DgvSample.DataSource = null;
+                MessageBox.Show(ex.Message, "DBmask", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            }
         }
 
         #endregion

@@ -68,7 +68,7 @@ namespace DBMask
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(344, 88);
+            this.ClientSize = new System.Drawing.Size(344, 104);
             this.ControlBox = false;
             this.Controls.Add(this.BtnStop);
             this.Controls.Add(this.LblInfo);

@@ -272,6 +272,7 @@ namespace DBMask
             // 
             // DtpDateFrom
             // 
+            this.DtpDateFrom.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this.DtpDateFrom.Location = new System.Drawing.Point(90, 96);
             this.DtpDateFrom.Name = "DtpDateFrom";
             this.DtpDateFrom.Size = new System.Drawing.Size(120, 19);
@@ -295,6 +296,7 @@ namespace DBMask
             // 
             // DtpDateTo
             // 
+            this.DtpDateTo.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this.DtpDateTo.Location = new System.Drawing.Point(90, 122);
             this.DtpDateTo.Name = "DtpDateTo";
             this.DtpDateTo.Size = new System.Drawing.Size(120, 19);
@@ -318,6 +320,7 @@ namespace DBMask
             // 
             // DtpDateFix
             // 
+            this.DtpDateFix.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this.DtpDateFix.Location = new System.Drawing.Point(90, 148);
             this.DtpDateFix.Name = "DtpDateFix";
             this.DtpDateFix.Size = new System.Drawing.Size(120, 19);

@@ -126,6 +126,14 @@ namespace DBMask
                 this.CmbDataType.SelectedIndex = -1;
                 this.CmbDataType.SelectedItem = _EditRule.DataType;
             }
+            else
+            {
+                // 選択が無い時は項目をすべて隠す
+                this.EdtTitle.Text = "";
+                this.CmbDataType.SelectedIndex = -1;
+                this.CmbMode.Items.Clear();
+                this.CmbMode_SelectedIndexChanged(sender, e);
+            }
             this.GrpRule.Enabled = _EditRule != null;
         }
 
@@ -238,7 +246,7 @@ namespace DBMask
             {
                 this.LvwRule.Items.Add(new ListViewItem(new string[] { tmpRule.RuleTitle, tmpRule.DataType }));
             }
-            this.GrpRule.Enabled = false;
+            this.LvwRule_SelectedIndexChanged(this, EventArgs.Empty);
             this.DrawDefaults();
         }
 
