@@ -33,7 +33,11 @@ namespace DBMask.Tests
             string dir = Path.Combine(Path.GetTempPath(), "dbmask-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string path = Path.Combine(dir, argName + ".db");
-            Execute(path, File.ReadAllText(Path.Combine(Root, argSample)));
+            using (SqliteConnection conn = new SqliteConnection("Data Source=" + path + ";Version=3"))
+            {
+                conn.Open();
+                new SqliteCommand(File.ReadAllText(Path.Combine(Root, argSample)), conn).ExecuteNonQuery();
+            }
             return path;
         }
 
@@ -71,15 +75,6 @@ namespace DBMask.Tests
             MaskConfig.SS_UserID = "sa";
             MaskConfig.SS_Password = "Mask#2026";
             return server;
-        }
-
-        public static void Execute(string argPath, string argSql)
-        {
-            using (SqliteConnection conn = new SqliteConnection("Data Source=" + argPath + ";Version=3"))
-            {
-                conn.Open();
-                new SqliteCommand(argSql, conn).ExecuteNonQuery();
-            }
         }
 
         public static DataTable Query(string argPath, string argSql)

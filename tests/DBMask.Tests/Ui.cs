@@ -54,7 +54,6 @@ namespace DBMask.Tests
         }
 
         public static readonly Action<Form> Ok = f => f.DialogResult = DialogResult.OK;
-        public static readonly Action<Form> Yes = f => f.DialogResult = DialogResult.Yes;
         public static readonly Action<Form> No = f => f.DialogResult = DialogResult.No;
         public static readonly Action<Form> Cancel = f => f.DialogResult = DialogResult.Cancel;
 
