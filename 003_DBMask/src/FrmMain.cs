@@ -518,12 +518,15 @@ namespace DBMask
             {
                 this.LvwTable.Items.Add(tmpTable.TabName);
             }
+            // 選択すると LvwTable_SelectedIndexChanged がフィールドとサンプルを描く
             if (this.LvwTable.Items.Count > 0)
             {
                 this.LvwTable.Items[this.LvwTable.Items.Count - 1].Selected = true;
             }
-            this.DrawColumnList();
-            this.DrawSample();
+            else
+            {
+                this.LvwTable_SelectedIndexChanged(this, EventArgs.Empty);
+            }
         }
 
         private void DrawColumnList()
