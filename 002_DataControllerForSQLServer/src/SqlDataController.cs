@@ -418,7 +418,7 @@ namespace DataControllerForSQLServer
             strSQL += " INNER JOIN";
             strSQL += "  systypes AS st";
             strSQL += " ON";
-            strSQL += "  st.xtype = sc.xtype";
+            strSQL += "  st.xusertype = sc.xusertype";
             strSQL += "  AND";
             strSQL += string.Format("  so.name = '{0}'", EscapeLiteral(argTableName));
             // Primary key and unique index columns are left out, so they are never offered for
@@ -710,8 +710,9 @@ namespace DataControllerForSQLServer
                     // With no primary key, rows are matched on the old values of the masked
                     // columns, so one UPDATE changes every row that shares those values. This is
                     // why the read below uses DISTINCT and the count uses GROUP BY: each distinct
-                    // value combination is handled once.
-                    strUpdatSQL.AppendFormat(" AND [{0}] = @{1}", EscapeIdentifier(maskCol.ColName), maskCol.ColName + "_Upd");
+                    // value combination is handled once. A NULL old value matches the rows that
+                    // hold NULL.
+                    strUpdatSQL.AppendFormat(" AND ([{0}] = @{1} OR ([{0}] IS NULL AND @{1} IS NULL))", EscapeIdentifier(maskCol.ColName), maskCol.ColName + "_Upd");
                 }
             }
             objSqlCmd = new SqlCommand(strUpdatSQL.ToString(), this._SqlConn);
@@ -1124,7 +1125,7 @@ namespace DataControllerForSQLServer
             strSQL += " INNER JOIN";
             strSQL += "  systypes AS st";
             strSQL += " ON";
-            strSQL += "  st.xtype = sc.xtype";
+            strSQL += "  st.xusertype = sc.xusertype";
             strSQL += "  AND";
             strSQL += string.Format("  so.name = '{0}'", EscapeLiteral(argTableName));
             // The table name test sits in the JOIN condition and the column name test in WHERE.
@@ -1157,6 +1158,9 @@ namespace DataControllerForSQLServer
                         case "BIGINT":
                             argDbType = SqlDbType.BigInt;
                             break;
+                        case "BIT":
+                            argDbType = SqlDbType.Bit;
+                            break;
                         case "CHAR":
                             argDbType = SqlDbType.Char;
                             break;
@@ -1173,6 +1177,7 @@ namespace DataControllerForSQLServer
                             argDbType = SqlDbType.DateTimeOffset;
                             break;
                         case "DECIMAL":
+                        case "NUMERIC":
                             argDbType = SqlDbType.Decimal;
                             break;
                         case "FLOAT":
@@ -1205,8 +1210,14 @@ namespace DataControllerForSQLServer
                         case "SMALLMONEY":
                             argDbType = SqlDbType.SmallMoney;
                             break;
+                        case "TIME":
+                            argDbType = SqlDbType.Time;
+                            break;
                         case "TINYINT":
                             argDbType = SqlDbType.TinyInt;
+                            break;
+                        case "UNIQUEIDENTIFIER":
+                            argDbType = SqlDbType.UniqueIdentifier;
                             break;
                         case "VARCHAR":
                             argDbType = SqlDbType.VarChar;

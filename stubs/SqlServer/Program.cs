@@ -53,16 +53,18 @@ namespace DBMask.Stubs.SqlServer
 
         /// <summary>SQL Server のカタログを SQLite のスキーマから作るビュー</summary>
         private const string CATALOG = @"
-CREATE TEMP VIEW systypes(name, xtype, length) AS VALUES
+CREATE TEMP VIEW systypes_base(name, xtype, length) AS VALUES
   ('bigint', 127, 8), ('bit', 104, 1), ('char', 175, 0), ('date', 40, 3), ('datetime', 61, 8), ('datetime2', 42, 8),
   ('datetimeoffset', 43, 10), ('decimal', 106, 9), ('float', 62, 8), ('int', 56, 4), ('money', 60, 8), ('nchar', 239, 0),
   ('ntext', 99, 16), ('numeric', 108, 9), ('nvarchar', 231, 0), ('real', 59, 4), ('smalldatetime', 58, 4),
   ('smallint', 52, 2), ('smallmoney', 122, 4), ('text', 35, 16), ('tinyint', 48, 1), ('varchar', 167, 0);
+CREATE TEMP VIEW systypes AS
+  SELECT name, xtype, xtype AS xusertype, length FROM systypes_base UNION ALL SELECT 'sysname', 231, 256, 256;
 CREATE TEMP VIEW sysobjects AS
   SELECT rowid AS id, name, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE 'TR' END AS xtype
   FROM main.sqlite_master WHERE type IN ('table', 'view', 'trigger') AND name NOT LIKE 'sqlite_%';
 CREATE TEMP VIEW syscolumns AS
-  SELECT c.id, c.name, st.xtype, c.colorder,
+  SELECT c.id, c.name, st.xtype, st.xusertype, c.colorder,
          CASE WHEN st.length > 0 THEN st.length WHEN c.arg = 'MAX' THEN -1
               WHEN st.name IN ('nchar', 'nvarchar') THEN 2 * CAST(c.arg AS INTEGER) ELSE CAST(c.arg AS INTEGER) END AS length
   FROM (SELECT m.rowid AS id, p.name, p.cid + 1 AS colorder,

@@ -63,6 +63,12 @@ namespace DBMask.Tests
             MaskThroughMain("CUSTOMER", "BIRTHDAY");
             DateTime first = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
             Assert.All(Column("SELECT BIRTHDAY FROM CUSTOMER"), v => Assert.InRange(DateTime.Parse(v), first, first.AddMonths(1).AddDays(-2)));
+
+            // numeric のキーも文字列に切り詰めずに渡して、その行を見つける
+            Db.Query(_Db, "CREATE TABLE ITEM (CODE numeric(18,0) PRIMARY KEY, NAME nvarchar(20))");
+            Db.Query(_Db, "INSERT INTO ITEM VALUES (1234567890123, '山田太郎')");
+            MaskThroughMain("ITEM", "NAME");
+            Assert.Equal(new[] { "Ｘ田Ｘ郎" }, Column("SELECT NAME FROM ITEM"));
         }
 
         [Fact]
@@ -71,6 +77,11 @@ namespace DBMask.Tests
             _Server = Db.StartSqlServer(out _Db);
             MaskThroughMain("ACCESS_LOG", "USER_NAME");
             Assert.Equal(new[] { "Ｘ田Ｘ郎", "Ｘ藤Ｘ子", "Ｘ田Ｘ郎" }, Column("SELECT USER_NAME FROM ACCESS_LOG ORDER BY rowid"));
+
+            // NULL の行も同じ値（NULL）の行として書き換える
+            Db.Query(_Db, "INSERT INTO ACCESS_LOG VALUES (NULL, '192.0.2.12', NULL)");
+            MaskThroughMain("ACCESS_LOG", "ACCESS_DATE");
+            Assert.Equal("0", Column("SELECT COUNT(*) FROM ACCESS_LOG WHERE ACCESS_DATE IS NULL")[0]);
         }
 
         [Fact]
