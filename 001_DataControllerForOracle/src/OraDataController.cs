@@ -601,6 +601,9 @@ namespace DataControllerForOracle
                     //覚えたオブジェクトは吐き出す
                     orclRdr.Close();
                 }
+
+                //接続先解放（SELECT用）
+                conn.Close();
             }
 
             // Commits the last partial batch, e.g. rows 201 to 250 when IntCommit is 100 and the
@@ -610,9 +613,6 @@ namespace DataControllerForOracle
                 //トランザクション確定
                 transaction.Commit();
             }
-
-            //接続先解放（SELECT用）
-            conn.Close();
 
             //ログ出力
             MaskCommon.WriteLog(string.Format("{0}件のデータを処理しました。", loopCount - 1));
@@ -1059,7 +1059,7 @@ namespace DataControllerForOracle
 
                     while (reader.Read())
                     {
-                        argExecuteRecCnt = Convert.ToInt32(reader["TOTAL_REC_CNT"]);
+                        argExecuteRecCnt = Convert.ToInt32(reader["EXEC_REC_CNT"]);
                     }
                 }
                 catch (Exception ex)
