@@ -65,9 +65,9 @@ namespace DBMaskCommon
             //未入力マスキングの場合
             if (currentRule.FusejiMode == 3)
             {
-                // Mode 3 ignores the input and writes ColLength - 1 copies of the first character
-                // of StrFuseji1. ColLength 5 gives 4 characters, and 0 or 1 gives "".
-                for (i = 1; i < argColumn.ColLength; i++)
+                // Mode 3 ignores the input and writes ColLength copies of the first character of
+                // StrFuseji1. ColLength 5 gives 5 characters, and 0 gives "".
+                for (i = 0; i < argColumn.ColLength; i++)
                 {
                     strResult.Append(currentRule.StrFuseji1[0].ToString());
                 }
@@ -182,14 +182,13 @@ namespace DBMaskCommon
             {
                 //ランダム
                 case 0:
-                    // Whole days between the two bounds. Next(0, diffDay) never reaches To itself:
-                    // from the 1st to the 30th, diffDay is 29 and the results run from the 1st to
-                    // the 29th. Equal bounds always give From, and To before From makes Next
-                    // throw.
+                    // Whole days between the two bounds, both included: from the 1st to the 30th,
+                    // diffDay is 29 and the results run from the 1st to the 30th. Equal bounds
+                    // always give From, and To more than a day before From makes Next throw.
                     int diffDay = (currentRule.DateRandumTo - currentRule.DateRandumFrom).Days;
                     Random rnd = new Random(Environment.TickCount + argExecCnt);
                     // In a custom format, "/" is replaced by the current culture's date separator.
-                    strResult.Append(currentRule.DateRandumFrom.AddDays(rnd.Next(0, diffDay)).ToString("yyyy/MM/dd"));
+                    strResult.Append(currentRule.DateRandumFrom.AddDays(rnd.Next(0, diffDay + 1)).ToString("yyyy/MM/dd"));
                     break;
                 //固定
                 case 1:

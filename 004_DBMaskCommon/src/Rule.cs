@@ -172,17 +172,16 @@ namespace DBMaskCommon
                 return -1;
             }
             string strLine = sr.ReadLine();
-            // The header only has to appear somewhere in the line, but the version is read from
-            // characters 22 to 24, which matches only when the header starts the line. For
+            // The header starts the line, and the version is read from characters 22 to 24. For
             // example, "DBMask Field List:Ver.4.0" gives 4.0.
-            if (strLine.IndexOf("DBMask Field List:Ver.") < 0)
+            if (!strLine.StartsWith("DBMask Field List:Ver.") || strLine.Length < 25)
             {
                 sr.Close();
                 return -1;
             }
-            float iVer = float.Parse(strLine.Substring(22, 3));
+            float iVer;
             // Files from version 1 up to the current VERSION are accepted.
-            if ( iVer < 1 || iVer > float.Parse(MaskCommon.VERSION))
+            if (!float.TryParse(strLine.Substring(22, 3), out iVer) || iVer < 1 || iVer > float.Parse(MaskCommon.VERSION))
             {
                 sr.Close();
                 return -1;
@@ -195,7 +194,7 @@ namespace DBMaskCommon
             while ((strLine = sr.ReadLine()) != null)
             {
                 //FIRSTLAYER
-                if (strLine.Substring(0, 2) == "T:")//FIRSTLAYER
+                if (strLine.StartsWith("T:"))//FIRSTLAYER
                 {
                     //テーブル定義
                     currentTable = new MaskTable();
@@ -204,7 +203,7 @@ namespace DBMaskCommon
                     MaskCommon.CurrentRule.LstSelTable.Add(currentTable);
                 }
                 //SECONDLAYER
-                else if (strLine.Substring(0, 2) == "C:" && currentTable != null)//SECONDLAYER
+                else if (strLine.StartsWith("C:") && currentTable != null)//SECONDLAYER
                 {
                     //カラム定義
                     currentColumn = new MaskColumn();

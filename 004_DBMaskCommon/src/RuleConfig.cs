@@ -106,8 +106,8 @@ namespace DBMaskCommon
             foreach (MaskRule tmpRule in _LstRule)
             {
                 MaskRule newRule = new MaskRule();
-                // The snapshot holds the same entries as the live list, not fresh copies.
-                newRule = tmpRule;
+                // The snapshot holds copies, so changes made to the live entries are undone too.
+                newRule = tmpRule.Copy();
                 _LstOrgRule.Add(newRule);
             }
         }
@@ -284,9 +284,8 @@ namespace DBMaskCommon
         /// <returns>True:処理成功 False:処理失敗</returns>
         public bool LoadFromFile()
         {
-            // Rules are dropped before the file is checked, so a failed load leaves only the rules
-            // read up to the error.
-            _LstRule.Clear();
+            // The rules held so far are put back when the load fails.
+            List<MaskRule> lstOrgRule = _LstRule;
             _LstRule = new List<MaskRule>();
 
             //DBMask.datがない場合（旧バージョンに無い場合があるため）
@@ -350,6 +349,7 @@ namespace DBMaskCommon
                 string strCheck = ws[0,0].ToString();
                 if( strCheck == "" )
                 {
+                    _LstRule = lstOrgRule;
                     return false;
                 }
                 // Without the "DBMask Rule List" header, rows use the older layout: text rules
@@ -431,6 +431,7 @@ namespace DBMaskCommon
             catch (Exception e)
             {
                 // Any parse or read error is shown in a message box, and false is returned.
+                _LstRule = lstOrgRule;
                 System.Windows.Forms.MessageBox.Show(e.Message);
                 return false;
             }

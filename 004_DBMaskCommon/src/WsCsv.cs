@@ -155,6 +155,7 @@ namespace DBMaskCommon
             {
                 // An empty file returns 0 and keeps the previous rows, because the data is only
                 // cleared after this check.
+                sr.Close();
                 return (0);
             }
 
@@ -163,27 +164,33 @@ namespace DBMaskCommon
             _Data.Clear();
 
             // The in-quote state carries over from one line to the next, so a quoted cell that
-            // spans a line break goes on filling the same row.
+            // spans a line break goes on filling the same cell of the same row.
             bool blnquart = false;
             List<string> lstString = null;
+            string value = "";
 
             string strLine;
             while ((strLine = sr.ReadLine()) != null)
             {
-                // Blank or all-space lines are skipped, even inside a quoted cell, so line breaks
-                // there are not kept in the value.
-                if (strLine.Trim().Length == 0)
+                // Blank or all-space lines are skipped outside a quoted cell; inside one they are
+                // kept in the value.
+                if (blnquart == false && strLine.Trim().Length == 0)
                 {
                     continue;
                 }
                 if(blnquart == false)
                 {
                     lstString = new List<string>();
+                    value = "";
+                }
+                else
+                {
+                    //引用符の中の改行は値に残す
+                    value = value + Environment.NewLine;
                 }
 
                 //全体ループのポインタ
                 int pos = 0;
-                string value = "";
                 string s = "";
                 // pos counts characters already used by doubled quotes, so i + pos is the true
                 // position in the line.
@@ -236,8 +243,13 @@ namespace DBMaskCommon
                         }
                     }
                 }
-                // The cell after the last separator is always added, so a line with n separators
-                // gives n+1 cells.
+                // A quoted cell still open at the line end goes on in the next line. Otherwise the
+                // cell after the last separator is added, so a line with n separators gives n+1
+                // cells.
+                if (blnquart && !sr.EndOfStream)
+                {
+                    continue;
+                }
                 lstString.Add(value);
                 _Data.Add(lstString);
 
@@ -259,8 +271,8 @@ namespace DBMaskCommon
                 //ファイルのストリームを取得
                 sw = new StreamWriter(FileName, false, Encoding.GetEncoding("SHIFT_JIS"));
                 // Every cell is written quoted with its quotes doubled, the form Load reads back.
-                // For example, a"b is written as "a""b". Quart must not be empty here, since
-                // String.Replace rejects an empty search string.
+                // For example, a"b is written as "a""b". With no quote character, cells are
+                // written as they are.
                 string argNGStr = _Quart;
                 string argOKStr = _Quart + _Quart;
                 foreach (List<String> lstDat in _Data)
@@ -268,7 +280,7 @@ namespace DBMaskCommon
                     string strTempString = "";
                     foreach (string strDat in lstDat)
                     {
-                        string argStr2 = strDat.Replace(argNGStr, argOKStr);
+                        string argStr2 = _Quart == "" ? strDat : strDat.Replace(argNGStr, argOKStr);
 
                         if (strTempString == "")
                         {

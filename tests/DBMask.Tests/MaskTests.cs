@@ -62,7 +62,7 @@ namespace DBMask.Tests
 
             MaskThroughMain("CUSTOMER", "BIRTHDAY");
             DateTime first = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
-            Assert.All(Column("SELECT BIRTHDAY FROM CUSTOMER"), v => Assert.InRange(DateTime.Parse(v), first, first.AddMonths(1).AddDays(-2)));
+            Assert.All(Column("SELECT BIRTHDAY FROM CUSTOMER"), v => Assert.InRange(DateTime.Parse(v), first, first.AddMonths(1).AddDays(-1)));
 
             // numeric のキーも文字列に切り詰めずに渡して、その行を見つける
             Db.Query(_Db, "CREATE TABLE ITEM (CODE numeric(18,0) PRIMARY KEY, NAME nvarchar(20))");

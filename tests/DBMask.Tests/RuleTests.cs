@@ -8,6 +8,8 @@ namespace DBMask.Tests
 {
     public class RuleTests : IDisposable
     {
+        private static readonly string RuleFile = System.IO.Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]) + "\\DBMask.dat";
+
         public RuleTests()
         {
             Ui.DeleteRuleFile();
@@ -72,7 +74,6 @@ namespace DBMask.Tests
         [Fact]
         public void AnEditThenCancelLeavesTheRuleAsItWas()
         {
-            MaskRule before = MaskCommon.RuleList[0];
             string applied = null;
             OpenRules(f =>
             {
@@ -84,9 +85,40 @@ namespace DBMask.Tests
                 Ui.Click(f, "BtnCancel");
             });
             Assert.Equal("変更", applied);
-            Assert.Same(before, MaskCommon.RuleList[0]);
-            Assert.Equal(new[] { "標準ルール(文字)", "X" }, new[] { before.RuleTitle, before.StrFuseji1 });
-            Assert.False(System.IO.File.Exists(System.IO.Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]) + "\\DBMask.dat"));
+            Assert.Equal(new[] { "標準ルール(文字)", "X" }, new[] { MaskCommon.RuleList[0].RuleTitle, MaskCommon.RuleList[0].StrFuseji1 });
+            Assert.False(System.IO.File.Exists(RuleFile));
+
+            // インデクサから直接変えた値もキャンセルで戻る
+            MaskCommon.RuleList.BeginEdit();
+            MaskCommon.RuleList[0].StrFuseji1 = "#";
+            MaskCommon.RuleList.CancelEdit();
+            Assert.Equal("X", MaskCommon.RuleList[0].StrFuseji1);
+        }
+
+        [Fact]
+        public void AFailedLoadKeepsTheRulesAndLeavesTheFileFreeToSave()
+        {
+            System.IO.File.WriteAllText(RuleFile, "\"DBMask Rule List:Ver.4.0\"\r\n\"CHAR\",\"A\",\"0\",\"X\",\"X\",\"\",\"0\"\r\n\"NUMBER\",\"B\",\"0\",\"abc\",\"1\",\"\",\"\",\"\"\r\n");
+            Ui.Dialogs(Ui.Ok);
+            Assert.False(MaskCommon.RuleList.LoadFromFile());
+            Assert.Equal(3, MaskCommon.RuleList.Count);
+
+            System.IO.File.WriteAllText(RuleFile, "");
+            Assert.False(MaskCommon.RuleList.LoadFromFile());
+            MaskCommon.RuleList.SaveToFile();
+            Assert.True(MaskCommon.RuleList.LoadFromFile());
+            Assert.Equal(3, MaskCommon.RuleList.Count);
+        }
+
+        [Fact]
+        public void AFixedStringWithALineBreakComesBackAsOneRule()
+        {
+            string text = "1行目" + Environment.NewLine + "2行目";
+            MaskCommon.RuleList[0].StrFuseStr = text;
+            MaskCommon.RuleList.SaveToFile();
+            MaskCommon.RuleList.LoadFromFile();
+            Assert.Equal(3, MaskCommon.RuleList.Count);
+            Assert.Equal(text, MaskCommon.RuleList[0].StrFuseStr);
         }
 
         [Fact]
