@@ -8,8 +8,6 @@ namespace DBMask.Tests
 {
     public class RuleTests : IDisposable
     {
-        private static readonly string RuleFile = System.IO.Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]) + "\\DBMask.dat";
-
         public RuleTests()
         {
             Ui.DeleteRuleFile();
@@ -86,7 +84,7 @@ namespace DBMask.Tests
             });
             Assert.Equal("変更", applied);
             Assert.Equal(new[] { "標準ルール(文字)", "X" }, new[] { MaskCommon.RuleList[0].RuleTitle, MaskCommon.RuleList[0].StrFuseji1 });
-            Assert.False(System.IO.File.Exists(RuleFile));
+            Assert.False(System.IO.File.Exists(Ui.RuleFile));
 
             // インデクサから直接変えた値もキャンセルで戻る
             MaskCommon.RuleList.BeginEdit();
@@ -98,12 +96,12 @@ namespace DBMask.Tests
         [Fact]
         public void AFailedLoadKeepsTheRulesAndLeavesTheFileFreeToSave()
         {
-            System.IO.File.WriteAllText(RuleFile, "\"DBMask Rule List:Ver.4.0\"\r\n\"CHAR\",\"A\",\"0\",\"X\",\"X\",\"\",\"0\"\r\n\"NUMBER\",\"B\",\"0\",\"abc\",\"1\",\"\",\"\",\"\"\r\n");
+            System.IO.File.WriteAllText(Ui.RuleFile, "\"DBMask Rule List:Ver.4.0\"\r\n\"CHAR\",\"A\",\"0\",\"X\",\"X\",\"\",\"0\"\r\n\"NUMBER\",\"B\",\"0\",\"abc\",\"1\",\"\",\"\",\"\"\r\n");
             Ui.Dialogs(Ui.Ok);
             Assert.False(MaskCommon.RuleList.LoadFromFile());
             Assert.Equal(3, MaskCommon.RuleList.Count);
 
-            System.IO.File.WriteAllText(RuleFile, "");
+            System.IO.File.WriteAllText(Ui.RuleFile, "");
             Assert.False(MaskCommon.RuleList.LoadFromFile());
             MaskCommon.RuleList.SaveToFile();
             Assert.True(MaskCommon.RuleList.LoadFromFile());

@@ -96,10 +96,13 @@ namespace DBMask.Tests
             }
         }
 
-        /// <summary>ルールのファイル DBMask.dat（実行ファイルの横）を消します。</summary>
+        /// <summary>ルールのファイル DBMask.dat（実行ファイルの横）</summary>
+        public static readonly string RuleFile = System.IO.Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]) + "\\DBMask.dat";
+
+        /// <summary>ルールのファイル DBMask.dat を消します。</summary>
         public static void DeleteRuleFile()
         {
-            System.IO.File.Delete(System.IO.Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]) + "\\DBMask.dat");
+            System.IO.File.Delete(RuleFile);
         }
 
         /// <summary>
