@@ -12,4 +12,4 @@ mono stubs/SqlServer/bin/Debug/net48/SqlServerStub.exe "$PORT" "$PWD/run" sa 'Ma
 STUB=$!
 trap 'kill $STUB' EXIT
 export TNS_ADMIN="$PWD/run"
-MONO_IOMAP=all mono "$PWD/003_DBMask/bin/Debug/net48/DBMask.exe"
+MONO_IOMAP=all mono "$PWD/DBMask/bin/Debug/net48/DBMask.exe"
