@@ -219,28 +219,28 @@ namespace DBMask
         private void BtnOk_Click(object sender, EventArgs e)
         {
             LstAddColumn.Clear();
-            MaskColumn T_MaskColumn;
+            MaskColumn tmpMaskColumn;
 
             foreach (System.Windows.Forms.ListViewItem oLvw in LvwColumn.Items)
             {
                 if (oLvw.Selected)
                 {
-                    T_MaskColumn = new MaskColumn();
-                    T_MaskColumn.ColName = oLvw.Text;
-                    T_MaskColumn.ColType = oLvw.SubItems[1].Text.ToString();
+                    tmpMaskColumn = new MaskColumn();
+                    tmpMaskColumn.ColName = oLvw.Text;
+                    tmpMaskColumn.ColType = oLvw.SubItems[1].Text.ToString();
                     // Reads back the size text written by FrmSelColumn_DrawList; any other
                     // non-numeric text would make int.Parse throw.
                     if (oLvw.SubItems[2].Text.ToString() == "MAX")
                     {
-                        T_MaskColumn.ColLength = -1;
+                        tmpMaskColumn.ColLength = -1;
                     }
                     else
                     {
-                        T_MaskColumn.ColLength = int.Parse(oLvw.SubItems[2].Text.ToString());
+                        tmpMaskColumn.ColLength = int.Parse(oLvw.SubItems[2].Text.ToString());
                     }
-                    T_MaskColumn.DefaultRule = true;
-                    T_MaskColumn.RuleTitle = "(デフォルト)";
-                    LstAddColumn.Add(T_MaskColumn);
+                    tmpMaskColumn.DefaultRule = true;
+                    tmpMaskColumn.RuleTitle = "(デフォルト)";
+                    LstAddColumn.Add(tmpMaskColumn);
                 }
             }
 

@@ -57,9 +57,9 @@ namespace DBMaskCommon
             }
         }
         //個別カラムをクリア
-        public void ClearColumn(int argTabIndex, int argColIndex1)
+        public void ClearColumn(int argTabIndex, int argColIndex)
         {
-            _LstSelTable[argTabIndex].Columns.RemoveAt(argColIndex1);
+            _LstSelTable[argTabIndex].Columns.RemoveAt(argColIndex);
         }
 
         //テーブル追加

@@ -273,22 +273,22 @@ namespace DBMaskCommon
                 // Every cell is written quoted with its quotes doubled, the form Load reads back.
                 // For example, a"b is written as "a""b". With no quote character, cells are
                 // written as they are.
-                string argNGStr = _Quart;
-                string argOKStr = _Quart + _Quart;
+                string strNGStr = _Quart;
+                string strOKStr = _Quart + _Quart;
                 foreach (List<String> lstDat in _Data)
                 {
                     string strTempString = "";
                     foreach (string strDat in lstDat)
                     {
-                        string argStr2 = _Quart == "" ? strDat : strDat.Replace(argNGStr, argOKStr);
+                        string strQuartDat = _Quart == "" ? strDat : strDat.Replace(strNGStr, strOKStr);
 
                         if (strTempString == "")
                         {
-                            strTempString = _Quart + argStr2 + _Quart;
+                            strTempString = _Quart + strQuartDat + _Quart;
                         }
                         else
                         {
-                            strTempString = strTempString + _Delimit + _Quart + argStr2 + _Quart;
+                            strTempString = strTempString + _Delimit + _Quart + strQuartDat + _Quart;
                         }
                     }
                     sw.WriteLine(strTempString);

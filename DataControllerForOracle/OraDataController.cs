@@ -405,10 +405,10 @@ namespace DataControllerForOracle
         /// </summary>
         /// <param name="argTable"></param>
         /// <param name="argColumnList"></param>
-        /// <param name="argCallback1"></param>
-        /// <param name="argCallback2"></param>
+        /// <param name="argExecuteMaskRecordCallback"></param>
+        /// <param name="argGetStopMaskFlgCallback"></param>
         /// <returns></returns>
-        public bool ExecuteMaskTable(MaskTable argTable, List<MaskColumn> argColumnList, MaskCommon.ExecuteMaskRecordCallback argCallback1, MaskCommon.GetStopMaskFlgCallback argCallback2)
+        public bool ExecuteMaskTable(MaskTable argTable, List<MaskColumn> argColumnList, MaskCommon.ExecuteMaskRecordCallback argExecuteMaskRecordCallback, MaskCommon.GetStopMaskFlgCallback argGetStopMaskFlgCallback)
         {
             bool isStop = false;
             
@@ -521,7 +521,7 @@ namespace DataControllerForOracle
                     Application.DoEvents();
 
                     //処理停止フラグ
-                    if (argCallback2 != null && argCallback2() > 0)
+                    if (argGetStopMaskFlgCallback != null && argGetStopMaskFlgCallback() > 0)
                     {
                         //処理停止フラグが一つ以上ある場合は処理を停止する（両方の条件を満たした場合の行だけかもしれないが1行分もRollbackする）
                         transaction.Rollback();
@@ -564,11 +564,11 @@ namespace DataControllerForOracle
                     orclCmd.ExecuteNonQuery();
 
                     //テーブルごとの繰り返し
-                    if (argCallback1 != null)
+                    if (argExecuteMaskRecordCallback != null)
                     {
                         // Reports the 1-based row number against the total counted before the
                         // loop, for progress display.
-                        argCallback1(argTable, argColumnList, loopCount, updateCnt);
+                        argExecuteMaskRecordCallback(argTable, argColumnList, loopCount, updateCnt);
                     }
 
                     loopCount++;

@@ -641,13 +641,13 @@ namespace DataControllerForSQLServer
         /// </summary>
         /// <param name="argTable">マスキング対象のテーブル定義</param>
         /// <param name="argColumnList">マスキング項目の一覧</param>
-        /// <param name="argCallback1">マスキング実施時に呼び出されるイベント</param>
-        /// <param name="argCallback2">ブレイク時に回覧されるイベント</param>
+        /// <param name="argExecuteMaskRecordCallback">マスキング実施時に呼び出されるイベント</param>
+        /// <param name="argGetStopMaskFlgCallback">ブレイク時に回覧されるイベント</param>
         /// <returns></returns>
         public bool ExecuteMaskTable(MaskTable argTable
             , List<MaskColumn> argColumnList
-            , MaskCommon.ExecuteMaskRecordCallback argCallback1
-            , MaskCommon.GetStopMaskFlgCallback argCallback2)
+            , MaskCommon.ExecuteMaskRecordCallback argExecuteMaskRecordCallback
+            , MaskCommon.GetStopMaskFlgCallback argGetStopMaskFlgCallback)
         {
             bool isBreak = false;
 
@@ -817,11 +817,11 @@ namespace DataControllerForSQLServer
                     Application.DoEvents();
 
                     // 停止の依頼を取得する
-                    if (argCallback2 != null)
+                    if (argGetStopMaskFlgCallback != null)
                     {
                         // A return value above zero means a stop was requested. Rows already
                         // committed in earlier batches are not undone.
-                        if (argCallback2() > 0)
+                        if (argGetStopMaskFlgCallback() > 0)
                         {
                             // ブレイクされた場合
                             objSqlTran.Rollback();
@@ -899,11 +899,11 @@ namespace DataControllerForSQLServer
                     objSqlCmd.ExecuteNonQuery();
 
                     // イベントハンドラが設定されている場合
-                    if (argCallback1 != null)
+                    if (argExecuteMaskRecordCallback != null)
                     {
                         // The callback gets the current row number and the total from
                         // GetTotalRecordCount, so it can report progress as n of total.
-                        argCallback1(argTable,argColumnList,intRecCount,intExecRecordCnt);
+                        argExecuteMaskRecordCallback(argTable,argColumnList,intRecCount,intExecRecordCnt);
                     }
 
                     // The counter starts at 1 and is raised before the check, so intRecCount - 1

@@ -365,10 +365,10 @@ namespace DBMask.common
             DataTable dt = null;
             // Only the column names are passed down. The mask conditions in MaskColumn are not
             // used by this call.
-            List<string> argColList = new List<string>();
+            List<string> lstColName = new List<string>();
             foreach (MaskColumn mc in argMaskColList)
             {
-                argColList.Add(mc.ColName);
+                lstColName.Add(mc.ColName);
             }
             
             // Only SQL Server is handled here. For Oracle or any other name dt stays null and null
@@ -376,7 +376,7 @@ namespace DBMask.common
             switch (MaskConfig.DBMS_Name)
             {
                 case "SQL Server":
-                    dt = _SqlCtrl.GetMaskRecord(argTableName, argColList, argIsUsePK);
+                    dt = _SqlCtrl.GetMaskRecord(argTableName, lstColName, argIsUsePK);
                     break;
             }
 
@@ -393,23 +393,23 @@ namespace DBMask.common
         /// </summary>
         /// <param name="argTable">テーブル名</param>
         /// <param name="argMaskColList">マスク対象列リスト</param>
-        /// <param name="argCallback1">論理マスク単位で行う処理</param>
-        /// <param name="argCallback2">マスク中止フラグの取得処理</param>
+        /// <param name="argExecuteMaskRecordCallback">論理マスク単位で行う処理</param>
+        /// <param name="argGetStopMaskFlgCallback">マスク中止フラグの取得処理</param>
         public static void ExecuteMask(MaskTable                        argTable, 
                                        List<MaskColumn>                 argMaskColList,
-                                       MaskCommon.ExecuteMaskRecordCallback  argCallback1, 
-                                       MaskCommon.GetStopMaskFlgCallback     argCallback2)
+                                       MaskCommon.ExecuteMaskRecordCallback  argExecuteMaskRecordCallback, 
+                                       MaskCommon.GetStopMaskFlgCallback     argGetStopMaskFlgCallback)
         {
             // Masking runs synchronously on the caller's thread. Progress and stopping depend
-            // entirely on the controller invoking argCallback1 and argCallback2.
+            // entirely on the controller invoking argExecuteMaskRecordCallback and argGetStopMaskFlgCallback.
             switch (MaskConfig.DBMS_Name)
             {
                 case "SQL Server":
-                    _SqlCtrl.ExecuteMaskTable(argTable, argMaskColList, argCallback1, argCallback2);
+                    _SqlCtrl.ExecuteMaskTable(argTable, argMaskColList, argExecuteMaskRecordCallback, argGetStopMaskFlgCallback);
                     break;
 
                 case "Oracle":
-                    _OraCtrl.ExecuteMaskTable(argTable, argMaskColList, argCallback1, argCallback2);
+                    _OraCtrl.ExecuteMaskTable(argTable, argMaskColList, argExecuteMaskRecordCallback, argGetStopMaskFlgCallback);
                     break;
             }
         }
