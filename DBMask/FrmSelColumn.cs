@@ -227,19 +227,19 @@ namespace DBMask
                 {
                     tmpMaskColumn = new MaskColumn();
                     tmpMaskColumn.ColName = oLvw.Text;
-                    tmpMaskColumn.ColType = oLvw.SubItems[1].Text.ToString();
+                    tmpMaskColumn.ColType = oLvw.SubItems[1].Text;
                     // Reads back the size text written by FrmSelColumn_DrawList; any other
                     // non-numeric text would make int.Parse throw.
-                    if (oLvw.SubItems[2].Text.ToString() == "MAX")
+                    if (oLvw.SubItems[2].Text == "MAX")
                     {
                         tmpMaskColumn.ColLength = -1;
                     }
                     else
                     {
-                        tmpMaskColumn.ColLength = int.Parse(oLvw.SubItems[2].Text.ToString());
+                        tmpMaskColumn.ColLength = int.Parse(oLvw.SubItems[2].Text);
                     }
                     tmpMaskColumn.DefaultRule = true;
-                    tmpMaskColumn.RuleTitle = "(デフォルト)";
+                    tmpMaskColumn.RuleTitle = MaskCommon.RULE_DEFAULT_STR;
                     LstAddColumn.Add(tmpMaskColumn);
                 }
             }
@@ -361,7 +361,7 @@ namespace DBMask
                         TargetCol = false;
                     }
                 }
-                else if (CbxMinByte.Checked && oMaskColumn.ColTypeKind == "CHAR")
+                else if (CbxMinByte.Checked && oMaskColumn.ColTypeKind == MaskCommon.RULE_DATATYPE_KIND_CHAR)
                 {
                     //指定バイト以上のみ
                     if (oMaskColumn.ColLength == -1) 
@@ -374,20 +374,20 @@ namespace DBMask
                     }
                 }
 
-                if (CbxNoInt.Checked && oMaskColumn.ColTypeKind == "NUMBER")
+                if (CbxNoInt.Checked && oMaskColumn.ColTypeKind == MaskCommon.RULE_DATATYPE_KIND_NUMBER)
                 {
                     //数値型は表示しない
                     TargetCol = false;
                 }
 
-                if (CbxNoDate.Checked && oMaskColumn.ColTypeKind == "DATE")
+                if (CbxNoDate.Checked && oMaskColumn.ColTypeKind == MaskCommon.RULE_DATATYPE_KIND_DATE)
                 {
                     //日付型は表示しない
                     TargetCol = false;
                 }
 
                 // These types and both interval families are excluded whatever the checkboxes say.
-                switch (oMaskColumn.ColType.ToString().ToUpper())
+                switch (oMaskColumn.ColType.ToUpper())
                 {
                     case "BINARY_DOUBLE":
                     case "BINARY_FLOAT":

@@ -53,46 +53,46 @@ namespace DBMaskCommon
                 _ColTypeKind = "";
                 if (_ColType.ToUpper().IndexOf("CHAR") >= 0)
                 {
-                    _ColTypeKind = "CHAR";
+                    _ColTypeKind = MaskCommon.RULE_DATATYPE_KIND_CHAR;
                 }
                 else if (_ColType.ToUpper().IndexOf("INT") >= 0)
                 {
-                    _ColTypeKind = "NUMBER";
+                    _ColTypeKind = MaskCommon.RULE_DATATYPE_KIND_NUMBER;
                 }
                 else if (_ColType.ToUpper().IndexOf("NUMERIC") >= 0)
                 {
-                    _ColTypeKind = "NUMBER";
+                    _ColTypeKind = MaskCommon.RULE_DATATYPE_KIND_NUMBER;
                 }
                 else if (_ColType.ToUpper().IndexOf("NUMBER") >= 0)
                 {
-                    _ColTypeKind = "NUMBER";
+                    _ColTypeKind = MaskCommon.RULE_DATATYPE_KIND_NUMBER;
                 }
                 else if (_ColType.ToUpper().IndexOf("DECIMAL") >= 0)
                 {
-                    _ColTypeKind = "NUMBER";
+                    _ColTypeKind = MaskCommon.RULE_DATATYPE_KIND_NUMBER;
                 }
                 else if (_ColType.ToUpper().IndexOf("FLOAT") >= 0)
                 {
-                    _ColTypeKind = "NUMBER";
+                    _ColTypeKind = MaskCommon.RULE_DATATYPE_KIND_NUMBER;
                 }
                 else if (_ColType.ToUpper().IndexOf("REAL") >= 0)
                 {
-                    _ColTypeKind = "NUMBER";
+                    _ColTypeKind = MaskCommon.RULE_DATATYPE_KIND_NUMBER;
                 }
                 else if (_ColType.ToUpper().IndexOf("DOUBLE") >= 0)
                 {
-                    _ColTypeKind = "NUMBER";
+                    _ColTypeKind = MaskCommon.RULE_DATATYPE_KIND_NUMBER;
                 }
                 else if (_ColType.ToUpper().IndexOf("MONEY") >= 0)
                 {
-                    _ColTypeKind = "NUMBER";
+                    _ColTypeKind = MaskCommon.RULE_DATATYPE_KIND_NUMBER;
                 }
                 else if (_ColType.ToUpper().IndexOf("SMALLMONEY") >= 0)
                 {
-                    _ColTypeKind = "NUMBER";
+                    _ColTypeKind = MaskCommon.RULE_DATATYPE_KIND_NUMBER;
                 }else if (_ColType.ToUpper().IndexOf("DATE") >= 0)
                 {
-                    _ColTypeKind = "DATE";
+                    _ColTypeKind = MaskCommon.RULE_DATATYPE_KIND_DATE;
                 }
                 return _ColTypeKind;
             }

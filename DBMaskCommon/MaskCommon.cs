@@ -110,7 +110,7 @@ namespace DBMaskCommon
                 k = enc.GetByteCount(strMask);
                 // Characters at or below 0x20 (space and control characters) are copied unchanged
                 // in every mode.
-                if (Convert.ToInt32(strMask.ToCharArray().GetValue(0)) > Convert.ToInt32("20", 16))
+                if (strMask[0] > 0x20)
                 {
                     if ((currentRule.FusejiMode == 0) || (currentRule.FusejiMode == 1))
                     {
@@ -211,25 +211,24 @@ namespace DBMaskCommon
             MaskConfig.Top = _AppSettings.Top;
             MaskConfig.Left = _AppSettings.Left;
             // A stored 0 means the size was never saved, so the 600 x 830 default is used.
-            MaskConfig.Height = Convert.ToInt32(_AppSettings.Height) == 0 ? 600 : Convert.ToInt32(_AppSettings.Height);
-            MaskConfig.Width = Convert.ToInt32(_AppSettings.Width) == 0 ? 830 : Convert.ToInt32(_AppSettings.Width);
+            MaskConfig.Height = _AppSettings.Height == 0 ? 600 : _AppSettings.Height;
+            MaskConfig.Width = _AppSettings.Width == 0 ? 830 : _AppSettings.Width;
 
             MaskConfig.DefaultRuleChar = _AppSettings.DefaultRuleChar;
             MaskConfig.DefaultRuleNumber = _AppSettings.DefaultRuleNumber;
             MaskConfig.DefaultRuleDate = _AppSettings.DefaultRuleDate;
 
             //空欄は規定値
-            int iMode = _AppSettings.IntFusejiMode;
-            if (iMode.ToString() != "")
+            if (_AppSettings.IntFusejiMode.ToString() != "")
             {
-                MaskConfig.IntFusejiMode = Convert.ToInt32(_AppSettings.IntFusejiMode);
+                MaskConfig.IntFusejiMode = _AppSettings.IntFusejiMode;
             }
             MaskConfig.StrFuseji1 = _AppSettings.StrFuseji1;
             MaskConfig.StrFuseji2 = _AppSettings.StrFuseji2;
             //空欄は規定値
             if (_AppSettings.IntCommit.ToString() != "")
             {
-                MaskConfig.IntCommit = Convert.ToInt32(_AppSettings.IntCommit);
+                MaskConfig.IntCommit = _AppSettings.IntCommit;
             }
             MaskConfig.StrLicenceKey = _AppSettings.StrLicenceKey;
             MaskConfig.DBMS_Name = _AppSettings.DBMS_Name;

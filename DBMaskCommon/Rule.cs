@@ -116,7 +116,7 @@ namespace DBMaskCommon
             List<string> lstFileContents = new List<string>();
 
             //タイトル
-            lstFileContents.Add( string.Format( "DBMask Field List:Ver.{0}", MaskCommon.VERSION.ToString() ) );
+            lstFileContents.Add( string.Format( "DBMask Field List:Ver.{0}", MaskCommon.VERSION ) );
             //列
             foreach (MaskTable tmpTable in MaskCommon.CurrentRule.LstSelTable)
             {

@@ -105,10 +105,8 @@ namespace DBMaskCommon
             _LstOrgRule = new List<MaskRule>();
             foreach (MaskRule tmpRule in _LstRule)
             {
-                MaskRule newRule = new MaskRule();
                 // The snapshot holds copies, so changes made to the live entries are undone too.
-                newRule = tmpRule.Copy();
-                _LstOrgRule.Add(newRule);
+                _LstOrgRule.Add(tmpRule.Copy());
             }
         }
 
@@ -190,7 +188,7 @@ namespace DBMaskCommon
             int intRow = 0;
             // Row 0 is the header that LoadFromFile uses to tell this layout from the older one.
             // Rows have 7 cells for CHAR and DATE and 8 for NUMBER.
-            ws[intRow, 0] = "DBMask Rule List:Ver." + MaskCommon.VERSION.ToString();
+            ws[intRow, 0] = "DBMask Rule List:Ver." + MaskCommon.VERSION;
             intRow++;
 
             foreach (MaskRule tmpRule in _LstRule)

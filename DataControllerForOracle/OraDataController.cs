@@ -536,13 +536,13 @@ namespace DataControllerForOracle
                         //指定されたルールのデータタイプによって処理を分ける
                         switch (MaskCommon.RuleList[maskColumn.RuleTitle].DataType)
                         {
-                            case "CHAR":
-                                orclCmd.Parameters[string.Format(":{0}", maskColumn.ColName)].Value = MaskCommon.ConvertString(orclRdr[maskColumn.ColName].ToString(), maskColumn); ;
+                            case MaskCommon.RULE_DATATYPE_KIND_CHAR:
+                                orclCmd.Parameters[string.Format(":{0}", maskColumn.ColName)].Value = MaskCommon.ConvertString(orclRdr[maskColumn.ColName].ToString(), maskColumn);
                                 break;
-                            case "NUMBER":
-                                orclCmd.Parameters[string.Format(":{0}", maskColumn.ColName)].Value = MaskCommon.ConvertNumber(orclRdr[maskColumn.ColName].ToString(), maskColumn, loopCount);;
+                            case MaskCommon.RULE_DATATYPE_KIND_NUMBER:
+                                orclCmd.Parameters[string.Format(":{0}", maskColumn.ColName)].Value = MaskCommon.ConvertNumber(orclRdr[maskColumn.ColName].ToString(), maskColumn, loopCount);
                                 break;
-                            case "DATE":
+                            case MaskCommon.RULE_DATATYPE_KIND_DATE:
                                 //データ更新する日付が存在しない場合はNullを
                                 if (MaskCommon.ConvertDateTime(orclRdr[maskColumn.ColName].ToString(), maskColumn, loopCount) == "")
                                 {

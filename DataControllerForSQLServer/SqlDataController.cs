@@ -838,19 +838,19 @@ namespace DataControllerForSQLServer
                         // batch.
                         switch (MaskCommon.RuleList[maskCol.RuleTitle].DataType)
                         {
-                            case "CHAR":
+                            case MaskCommon.RULE_DATATYPE_KIND_CHAR:
                                 objSqlCmd.Parameters[string.Format("@{0}", maskCol.ColName)].Value =
                                     MaskCommon.ConvertString(
                                         objReader[maskCol.ColName].ToString(),
                                         maskCol);
                                 break;
-                            case "NUMBER":
+                            case MaskCommon.RULE_DATATYPE_KIND_NUMBER:
                                 objSqlCmd.Parameters[string.Format("@{0}", maskCol.ColName)].Value =
                                     MaskCommon.ConvertNumber(
                                         objReader[maskCol.ColName].ToString(),
                                         maskCol,intRecCount);
                                 break;
-                            case "DATE":
+                            case MaskCommon.RULE_DATATYPE_KIND_DATE:
                                 strDateString = MaskCommon.ConvertDateTime(
                                         objReader[maskCol.ColName].ToString(),
                                         maskCol, intRecCount);
@@ -1226,7 +1226,7 @@ namespace DataControllerForSQLServer
                     // syscolumns length is in bytes. For nchar and nvarchar this is twice the
                     // character count, for example 40 for nvarchar(20).
                     argFieldSize = Convert.ToInt32(objReader["COL_LEN"]);
-                };
+                }
             }
             catch (Exception err)
             {
