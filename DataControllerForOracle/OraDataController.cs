@@ -413,10 +413,10 @@ namespace DataControllerForOracle
             bool isStop = false;
             
             //マスク項目情報クラスのインスタンスを生成
-            MaskTableInfo maskColumnInfo = new MaskTableInfo();
-            maskColumnInfo.MaskTable = argTable;
-            maskColumnInfo.MaskColumnList = argColumnList;
-            maskColumnInfo.IsUsePK = true;
+            MaskTableInfo maskTableInfo = new MaskTableInfo();
+            maskTableInfo.MaskTable = argTable;
+            maskTableInfo.MaskColumnList = argColumnList;
+            maskTableInfo.IsUsePK = true;
 
             //総処理件数取得
             int updateCnt = GetTotalRecordCount(argTable,argColumnList);
